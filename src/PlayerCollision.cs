@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class PlayerCollision : MonoBehaviour {
+
+    public GameObject gate;
+    int i;
+    public Transform player;
+
+    float dist;
+
+    Animator anim;
+
+	// Use this for initialization
+	void Start () {
+
+        i = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        dist = Vector3.Distance(player.position, transform.position);
+
+        // The flag i makes this fire once. The gate animator is enabled on the first frame the
+        // player is within 6 units and is never disabled again.
+        if (dist <= 6 && i == 0)
+        {
+            gate.GetComponent<Animator>().enabled = true;
+            i = 1;
+        }
+        
+
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+    }
+
+   
+}
