@@ -93,10 +93,9 @@ public class LevelManager : MonoBehaviour
         if (GameManager.Instance.SessionStatus != 1)
         {
             // Without a session carried over from the menu, the inspector debug values choose the
-            // level and vehicle. VehicalNo is one-based and vehcileNumber is zero-based, so 3
-            // becomes 2.
+            // level and vehicle. VehicalNo and vehcileNumber are both one-based.
             GameManager.Instance.CurrentLevel = StartLevel;
-            BusSelection.vehcileNumber = VehicalNo - 1;
+            BusSelection.vehcileNumber = VehicalNo;
         }
         // Current is one-based, and every Levels lookup uses Current - 1, so level 1 reads
         // Levels[0].
