@@ -23,7 +23,7 @@ namespace GoogleMobileAds.Api
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
-            description = adSize + " banner " + adUnitId + " at " + position;
+            description = adSize + " banner at " + position;
         }
 
         public void LoadAd(AdRequest request) { loaded = true; }

@@ -65,7 +65,8 @@ namespace UnityEngine
             }
         }
 
-        public static void Frame()
+        /// <summary>Runs one frame; true when it ended in a scene load.</summary>
+        public static bool Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             foreach (Behaviour b in Live().Where(b => !b.started))
@@ -104,7 +105,9 @@ namespace UnityEngine
                 {
                     operation.progress = 1f;
                 }
+                return true;
             }
+            return false;
         }
 
         /// <summary>Runs frames for that many seconds of unscaled time.</summary>
@@ -116,12 +119,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The key is down for one frame.</summary>
-        public static void Press(KeyCode pressed)
+        /// <summary>The key is down for one frame; true when that frame ended in a scene load.</summary>
+        public static bool Press(KeyCode pressed)
         {
             key = pressed;
-            Frame();
+            bool loaded = Frame();
             key = KeyCode.None;
+            return loaded;
         }
 
         static List<Behaviour> Live()
