@@ -69,9 +69,10 @@ namespace UnityEngine
         public static bool Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
-            foreach (Behaviour b in Live().Where(b => !b.started))
+            // What a Start enables gets its Start in the same frame.
+            for (List<Behaviour> fresh; (fresh = Live().Where(b => !b.started).ToList()).Count > 0;)
             {
-                if (b.live)
+                foreach (Behaviour b in fresh.Where(b => b.live))
                 {
                     b.started = true;
                     Send(b, "Start");
@@ -229,7 +230,7 @@ namespace UnityEngine
 
         public void Tick()
         {
-            if (done || (operation != null && operation.progress < 1f) || (wait -= Time.deltaTime) > 0)
+            if (done || (operation != null && operation.progress < 1f) || (wait -= Time.deltaTime) > 1e-4f)
             {
                 return;
             }
