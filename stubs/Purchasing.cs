@@ -8,14 +8,13 @@ namespace UnityEngine.Purchasing
 
     public enum InitializationFailureReason { PurchasingUnavailable }
 
-    public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public enum PurchaseProcessingResult { Complete }
 
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class Product
@@ -56,7 +55,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products[id] = new Product { definition = new ProductDefinition { id = id, type = type } };
+            products[id] = new Product { definition = new ProductDefinition { id = id } };
             return this;
         }
     }
@@ -77,11 +76,8 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(string productId)
             {
-                if (!products.TryGetValue(productId, out Product product))
-                {
-                    listener.OnPurchaseFailed(new Product { definition = new ProductDefinition { id = productId } }, PurchaseFailureReason.ProductUnavailable);
-                }
-                else if (!approvePurchases)
+                Product product = products[productId];
+                if (!approvePurchases)
                 {
                     listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 }
