@@ -298,6 +298,8 @@ public class LevelManager : MonoBehaviour
             // the result jingle can still play.
             StopAllSounds();
             SFX_Elements.FXAudioSource.PlayOneShot(SFX_Elements.LevelCompleteSFX);
+            // A loss result still waiting gives way to the win.
+            StopAllCoroutines();
             StartCoroutine(OnLevelStatus());
         }
         else if (GameManager.Instance.GameStatus == "Loose")
@@ -316,7 +318,7 @@ public class LevelManager : MonoBehaviour
         yield return new WaitForSeconds(2);
         CancelInvoke();
         SFX_Elements.CoundDownSFX.SetActive(false);
-        if (GameManager.Instance.GameStatus == "Loose")
+        if (GameManager.Instance.GameStatus == "Loose" && Objectives > 0)
         {
             Game_Elements.LevelFailed.SetActive(true);
             GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "GamePlay", "Level" + Current);
@@ -394,7 +396,7 @@ public class LevelManager : MonoBehaviour
     public void RetryLevel()
     {
         if (ispause)
-            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "GamePlay", "Level" + Current);
+            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "GamePlay", "Level" + Current);
         Game_Elements.LoadingScreen.SetActive(true);
         StartCoroutine(LevelStart(Application.loadedLevel));
     }
@@ -414,7 +416,7 @@ public class LevelManager : MonoBehaviour
     public void MainMenu()
     {
         if (ispause)
-            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, "GamePlay", "Level" + Current);
+            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, "GamePlay", "Level" + Current);
         Game_Elements.LoadingScreen.SetActive(true);
         // Loads the scene at build index 1.
         StartCoroutine(LevelStart(1));

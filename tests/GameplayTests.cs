@@ -123,6 +123,21 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
+    public void AWinJustAfterTheTimeRunsOutTakesPrecedenceAndRetryStillLoads()
+    {
+        LevelManager manager = Gameplay(1, 2, 1);
+        manager.HideInstruction();
+        Engine.Run(1.1f);
+        Assert.Equal("Loose", GameManager.Instance.GameStatus);
+        KillAll(manager);
+        Engine.Run(2.1f);
+        Assert.True(manager.Game_Elements.LevelComplete.activeSelf && !manager.Game_Elements.LevelFailed.activeSelf);
+        manager.RetryLevel();
+        Engine.Run(8.1f);
+        Assert.True(manager == null);
+    }
+
+    [Fact]
     public void EnemyGroupsComeOneAfterAnotherAndEachKillPays()
     {
         Preferences.Instance.Coins = 0;

@@ -223,6 +223,11 @@ namespace UnityEngine
             Engine.routines.ForEach(r => r.done |= r.owner == this && r.invoke);
         }
 
+        public void StopAllCoroutines()
+        {
+            Engine.routines.ForEach(r => r.done |= r.owner == this && !r.invoke);
+        }
+
         IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
             yield return new WaitForSeconds(time);
