@@ -41,27 +41,27 @@ public class BusSelection : MonoBehaviour
     /// </summary>
     void CheckUnlockAllButtonShow() {
 
-        bool matchdae = false;
+        bool allOwned = false;
         if (PlayerPrefs.GetInt("UnlockAll" + itemName, 0) != 1)
         {
             // Keys are one-based, so the loop runs 1..Length inclusive; the first unowned item
-            // stops it and leaves matchdae false.
+            // stops it and leaves allOwned false.
             for (int i = 1; i <= buses.Length; i++)
             {
 
                 if (PlayerPrefs.GetInt(itemName + i, 0) == 1)
                 {
-                    matchdae = true;
+                    allOwned = true;
                 }
                 else
                 {
-                    matchdae = false;
+                    allOwned = false;
                     break;
                 }
 
             }
 
-            if (matchdae)
+            if (allOwned)
             {
 
                 PlayerPrefs.SetInt("UnlockAll" + itemName, 1);

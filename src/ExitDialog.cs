@@ -10,17 +10,17 @@ public class ExitDialog : MonoBehaviour {
 
 	public Ads[] adsArray;
 
-	int random;
+	int adIndex;
 	// Use this for initialization
 	void OnEnable () {
 		// The int overload of Range excludes its upper bound, so the index stays within the array;
 		// an empty array would throw.
-		random = UnityEngine.Random.Range(0,adsArray.Length);
-		_adsImage.sprite = adsArray[random]._image;
+		adIndex = UnityEngine.Random.Range(0,adsArray.Length);
+		_adsImage.sprite = adsArray[adIndex]._image;
 	}
 
 	public void OnAdsButtonClick(){
-		string url = adsArray[random]._url;
+		string url = adsArray[adIndex]._url;
 		Application.OpenURL(url);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerCollision : MonoBehaviour {
 
     public GameObject gate;
-    int i;
+    int gateOpened;
     public Transform player;
 
     float dist;
@@ -13,7 +13,7 @@ public class PlayerCollision : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        i = 0;
+        gateOpened = 0;
 	}
 	
 	// Update is called once per frame
@@ -21,12 +21,12 @@ public class PlayerCollision : MonoBehaviour {
 
         dist = Vector3.Distance(player.position, transform.position);
 
-        // The flag i makes this fire once. The gate animator is enabled on the first frame the
+        // The flag gateOpened makes this fire once. The gate animator is enabled on the first frame the
         // player is within 6 units and is never disabled again.
-        if (dist <= 6 && i == 0)
+        if (dist <= 6 && gateOpened == 0)
         {
             gate.GetComponent<Animator>().enabled = true;
-            i = 1;
+            gateOpened = 1;
         }
         
 
