@@ -164,12 +164,12 @@ public class BusSelection : MonoBehaviour
         else if (PlayerPrefs.GetInt(itemName + vehcileNumber) == 0)
         {
             // Price comes from the zero-based prices array, for example item 3 uses prices[2].
-            price.text = "" + prices[(vehcileNumber - 1)].ToString();
+            price.text = prices[vehcileNumber - 1].ToString();
             lockImage.SetActive(true);
             buyButton.SetActive(true);
             select.SetActive(false);
         }
-        totalEarning.text = "" + Preferences.Instance.Coins.ToString();
+        totalEarning.text = Preferences.Instance.Coins.ToString();
 
     }
 

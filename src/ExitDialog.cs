@@ -20,7 +20,6 @@ public class ExitDialog : MonoBehaviour {
 	}
 
 	public void OnAdsButtonClick(){
-		string url = adsArray[adIndex]._url;
-		Application.OpenURL(url);
+		Application.OpenURL(adsArray[adIndex]._url);
 	}
 }

@@ -453,8 +453,7 @@ public class LevelManager : MonoBehaviour
         allAudioSource = FindObjectsOfType<AudioSource>();
         for (int i = 0; i < allAudioSource.Length; i++)
         {
-            AudioSource t = allAudioSource[i];
-            t.enabled = false;
+            allAudioSource[i].enabled = false;
         }
         SFX_Elements.FXAudioSource.enabled = true;
     }

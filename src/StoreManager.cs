@@ -107,6 +107,6 @@ public class StoreManager : MonoBehaviour
 
     void UpdateCoins()
     {
-        Coins.text = "" + Preferences.Instance.Coins.ToString();
+        Coins.text = Preferences.Instance.Coins.ToString();
     }
 }
