@@ -21,8 +21,8 @@ public class PlayerCollision : MonoBehaviour {
 
         dist = Vector3.Distance(player.position, transform.position);
 
-        // The flag gateOpened makes this fire once. The gate animator is enabled on the first frame the
-        // player is within 6 units and is never disabled again.
+        // The flag gateOpened makes this fire once. The gate animator is enabled on the first frame
+        // the player is within 6 units and is never disabled again.
         if (dist <= 6 && gateOpened == 0)
         {
             gate.GetComponent<Animator>().enabled = true;
